@@ -198,7 +198,7 @@ namespace SOLVAZO.WAVVOICE
 			{
 				fos = new FileStream(outfile, System.IO.FileMode.Create, System.IO.FileAccess.Write);
 				BinaryWriter bw = new System.IO.BinaryWriter(fos);
-				int fileLength = data.Length;
+				int fileLength = data.Length + 36; // RIFF size: the file less its first 8 bytes
 				short channels = 1;
 				int sampleRate = 11025;
 				int byteRate = data.Length;

@@ -685,9 +685,9 @@ namespace MY_LIB.ddtp
 				sizeCount++;
 				result = (result << 7) | (byteRead & 0x7f);
 				
-				// This tests the byte as read (0 to 255): a value of 127 or less means the high
-				// bit is clear, so reading continues. It does not mean the number has ended.
-				if (byteRead <= 127)
+				// This tests the byte as read (0 to 255): a value above 127 has the high bit set,
+				// which ends the number.
+				if (byteRead > 127)
 				{
 					break;
 				}

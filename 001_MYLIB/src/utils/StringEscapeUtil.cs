@@ -223,7 +223,7 @@ namespace MY_LIB.utils
 				sbyte ch = str[i];
 				if (inUnicode)
 				{
-					unicode.Append((byte) ch);
+					unicode.Append((char) ch);
 					if (unicode.Length == 4)
 					{
 						// unicode now contains the four hex digits
@@ -546,10 +546,10 @@ namespace MY_LIB.utils
 							break;
 						
 						default: 
-							if (ch > 0xf)
+							if (ch > 0xf || ch < 0)
 							{
-								// hex(sbyte) formats a negative byte as two's-complement hex. For
-								// example, -1 gives "FF".
+								// A negative byte (above 0x7F) also takes two hex digits, as hex(sbyte)
+								// formats the byte as unsigned. For example, -1 gives "FF".
 								sbyte[] buffer = SupportClass.ToSByteArray(SupportClass.ToByteArray("\\u00" + hex(ch)));
 								out_Renamed.Write(SupportClass.ToByteArray(buffer), 0, buffer.Length);
 							}
@@ -603,12 +603,11 @@ namespace MY_LIB.utils
 		}
 		
 		/// <summary>
-		/// Convert.ToString(sbyte, 16) gives two's-complement digits for negative values, such as
-		/// "FF" for -1, with no leading zeros.
+		/// The byte is formatted as unsigned, so -1 gives "FF", with no leading zeros.
 		/// </summary>
 		private static System.String hex(sbyte bt)
 		{
-			return System.Convert.ToString(bt, 16).ToUpper();
+			return System.Convert.ToString((byte) bt, 16).ToUpper();
 		}
 	}
 }
