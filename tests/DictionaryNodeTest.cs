@@ -23,6 +23,9 @@ namespace Tests
 			DictionaryNode created = root.getChild("port", true);
 			Assert.Same(created, root.getChild("port"));
 			Assert.Equal("", created.Value);
+			DictionaryNode nested = root.getChild("cache.size", true);
+			Assert.Same(nested, root.getChild("cache.size", true));
+			Assert.Same(nested, root.getChild("cache.size"));
 		}
 
 		[Fact]

@@ -73,6 +73,20 @@ namespace Tests
 		}
 
 		[Fact]
+		public void StartingAgainEndsThePreviousWorker()
+		{
+			Socket[] pair = connectedPair();
+			SocketServer server = new SocketServer(new SocketTransmitter(pair[1]));
+			System.Reflection.FieldInfo field = typeof(SocketServer).GetField("threadMain", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			server.start();
+			System.Threading.Thread first = ((MY_LIB.utils.ThreadClass) field.GetValue(server)).Instance;
+			server.start();
+
+			Assert.True(first.Join(5000));
+			pair[0].Close();
+		}
+
+		[Fact]
 		public void TransmitterClosesOnAMessageThatIsNotDDTP()
 		{
 			Socket[] pair = connectedPair();

@@ -24,17 +24,20 @@ namespace Tests
 			Assert.Equal("tám  giờ ba mươi  phút mười lăm  giây ", engine.processWords("08:30:15"));
 			Assert.Equal("năm  kg. ", engine.processWords("5kg"));
 			Assert.Equal("a một hai b ", engine.processWords("a12b"));
+			Assert.Equal("1 2 3 4 5 6 7 8 9 0 1 ", engine.processWords("12345678901"));
 			Assert.Equal("xin chào bạn ", engine.processWords("Xin  chào, (bạn)!"));
 		}
 
 		[Fact]
 		public void NumberToWordsReadsWholeNumbersAndDecimals()
 		{
-			Assert.Equal("", NumberToWords.toWords(0L));
+			Assert.Equal("không ", NumberToWords.toWords(0L));
 			Assert.Equal("âm hai mươi tư ", NumberToWords.toWords(-24L));
 			Assert.Equal("một nghìn không trăm linh năm ", NumberToWords.toWords(1005L));
 			Assert.Equal("một triệu", NumberToWords.toWords(1000000L));
 			Assert.Equal("hai phẩy năm ", NumberToWords.toWords(2.5));
+			Assert.Equal("âm một phẩy năm ", NumberToWords.toWords(-1.5));
+			Assert.Equal("không phẩy năm ", NumberToWords.toWords(0.5));
 		}
 
 		[Fact]

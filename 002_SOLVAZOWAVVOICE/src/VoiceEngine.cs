@@ -398,8 +398,8 @@ namespace SOLVAZO.WAVVOICE
 		/// Handles a leading number followed by a digit-free suffix. For "5kg", tmp is "5" and ns
 		/// is "kg", and the suffix is looked up as "kg." (one trailing mark removed, a '.'
 		/// appended), so voiceSpec entries for units must carry that dot. Without an entry the
-		/// output is "năm kg.". Returns null when the token starts with a non-digit or when digits
-		/// follow the suffix.
+		/// output is "năm kg.". Returns null when the token starts with a non-digit, when digits
+		/// follow the suffix or when the number does not parse.
 		/// </summary>
 		private System.String toWordIfSpecNumber(System.String word)
 		{
@@ -421,6 +421,8 @@ namespace SOLVAZO.WAVVOICE
 				}
 			}
 			System.String o = toWordIfNumber(tmp);
+			if (o == null)
+				return null;
 			ns = removeMatchEnd(ns).Trim() + ".";
 			if (voiceSpec.Contains(ns))
 			{
@@ -748,8 +750,7 @@ namespace SOLVAZO.WAVVOICE
 			return this.speakTime(tm, true);
 		}
 		/// <summary>
-		/// "08:30" gives "tám giờ ba mươi phút". A zero part reads as an empty string because
-		/// NumberToWords yields "" for 0.
+		/// "08:30" gives "tám giờ ba mươi phút", and a zero part reads as "không".
 		/// </summary>
 		private System.String speakTime(System.DateTime tm, bool includeSecond)
 		{
@@ -796,6 +797,8 @@ namespace SOLVAZO.WAVVOICE
 		/// </summary>
 		public static System.String toWords(double input)
 		{
+			if (input < 0)
+				return "âm " + toWords(- input);
 			long intPart = (long) input;
 			System.String strResult = "";
 			System.String strInput = System.Convert.ToString(input);
@@ -823,7 +826,7 @@ namespace SOLVAZO.WAVVOICE
 		}
 		/// <summary>
 		/// Digits are stored least significant first and read in groups of three, each followed by
-		/// its scale word. Zero gives an empty string, and group 0 leaves a trailing space. For
+		/// its scale word. Zero gives "không ", and group 0 leaves a trailing space. For
 		/// example 1005 is stored as digits 5,0,0,1: the low group reads "không trăm linh năm" and
 		/// the next "một", giving "một nghìn không trăm linh năm".
 		/// </summary>
@@ -857,6 +860,8 @@ namespace SOLVAZO.WAVVOICE
 						strResult = tmp + " " + strUnits[i];
 				}
 			}
+			if (strResult.Length == 0)
+				strResult = "không ";
 			if (bNegativeNumber)
 				strResult = "âm " + strResult;
 			return strResult;

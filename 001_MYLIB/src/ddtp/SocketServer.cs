@@ -25,7 +25,8 @@ namespace MY_LIB.ddtp
 		private ThreadClass threadMain = null;
         
 		/// <summary>
-		/// Calling start again interrupts the previous worker before launching a new one.
+		/// Calling start again interrupts the previous worker before launching a new one; the
+		/// previous worker ends before its next request, as it is no longer threadMain.
 		/// </summary>
 		public void  start()
         {
@@ -39,7 +40,7 @@ namespace MY_LIB.ddtp
 
         public void  Run()
         {
-            while (Connected)
+            while (Connected && threadMain.Instance == System.Threading.Thread.CurrentThread)
             {
                 DDTP req = channel.getRequest(0);
                 DDTP res = null;

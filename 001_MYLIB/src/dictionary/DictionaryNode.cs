@@ -116,8 +116,7 @@ namespace MY_LIB.dictionary
             {
                 String strName1 = strPath.Substring(0, iName).Trim(),
                         strPath1 = strPath.Substring(iName + 1, strPath.Length - (iName + 1)).Trim();
-                // Intermediate segments are never created, even with bCreateIfNotExist, so a
-                // dotted path to a missing parent returns null or falls through to the create
+                // This only looks up, so with bCreateIfNotExist a miss falls through to the create
                 // below.
                 nd = getChild(strName1);
                 if (nd != null && strPath1.Length > 0) nd = nd.getChild(strPath1);
@@ -129,14 +128,15 @@ namespace MY_LIB.dictionary
                 if (ndRef != null) nd = ndRef.getChild(strPath);
             }
 
-            // A dotted path that still misses is added as one child whose name holds the whole
-            // dotted path.
+            // A dotted path that still misses is created one segment at a time: the first segment
+            // here, unless it is found, and the rest inside it.
             if (bCreateIfNotExist && nd == null)
             {
-                nd = new DictionaryNode();
-                nd.mstrName = strPath;
-                if (mvtChild == null) mvtChild = new ArrayList();
-                mvtChild.Add(nd);
+                String strName1 = strPath.Substring(0, iName).Trim(),
+                        strPath1 = strPath.Substring(iName + 1).Trim();
+                nd = getChild(strName1);
+                if (nd == null) nd = getChild(strName1, true);
+                if (strPath1.Length > 0) nd = nd.getChild(strPath1, true);
             }
 
             return nd;

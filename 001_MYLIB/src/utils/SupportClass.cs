@@ -117,5 +117,10 @@ namespace MY_LIB.utils
 		{
 			threadField.Interrupt();
 		}
+
+		public System.Threading.Thread Instance
+		{
+			get { return threadField; }
+		}
 	}
 }
