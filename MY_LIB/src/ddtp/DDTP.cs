@@ -252,46 +252,46 @@ namespace MY_LIB.ddtp
 		/// <summary> Validate and create an instance of a DDTP package. 
 		/// 
 		/// </summary>
-		/// <param name="is_Renamed">Byte array containing the DDTP message
+		/// <param name="input">Byte array containing the DDTP message
 		/// 
 		/// </param>
 		/// <exception cref="IOException">If the data format is not recognized
 		/// 
 		/// </exception>
-		public DDTP(System.IO.Stream is_Renamed)
+		public DDTP(System.IO.Stream input)
 		{
-			load(is_Renamed);
+			load(input);
 		}
 		
 		/// <summary> Receive an Store an object of DDTP type by reading from a stream
 		/// 
 		/// </summary>
-		/// <param name="is_Renamed">Stream to read from 
+		/// <param name="input">Stream to read from 
 		/// 
 		/// </param>
 		/// <exception cref="IOException">If the format of the data in the stream is unknown
 		/// 
 		/// </exception>
-		public virtual void  load(System.IO.Stream is_Renamed)
+		public virtual void  load(System.IO.Stream input)
 		{
 			int nRecords;
 			sbyte[] compBuffer;
 			// Locking the stream keeps another thread that locks the same stream from interleaving
 			// reads while the header and data buffer are being taken off it.
-			lock (is_Renamed)
+			lock (input)
 			{
-				if (!SIGN_SYMBOL.Equals(StringUtil.toString(StreamUtil.getFixedSizeBuffer(is_Renamed, SIGN_SYMBOL.Length))))
+				if (!SIGN_SYMBOL.Equals(StringUtil.toString(StreamUtil.getFixedSizeBuffer(input, SIGN_SYMBOL.Length))))
 					throw new System.IO.IOException("Not a ddtp package");
 				
 				// The buffer-type byte is read only to check for end of stream. Compressed and
 				// plain buffers are decoded the same way here.
-				int flg = is_Renamed.ReadByte();
+				int flg = input.ReadByte();
 				if (flg < 0)
 					throw new System.IO.IOException("No data to read");
 				
-				nRecords = readBufferSize(is_Renamed);
+				nRecords = readBufferSize(input);
 				
-				int bufferSize = readBufferSize(is_Renamed);
+				int bufferSize = readBufferSize(input);
 				System.IO.MemoryStream received = new System.IO.MemoryStream();
 				// The chunk is capped at 8192 bytes, so a large declared size does not allocate
 				// the whole buffer up front. A size of 0 gives an empty chunk and skips the loop.
@@ -302,7 +302,7 @@ namespace MY_LIB.ddtp
 				{
 					// A read may return fewer bytes than asked for, so the loop runs until the
 					// declared size is used up. A negative count means the stream ended early.
-					int lidos = SupportClass.ReadInput(is_Renamed, chunk, 0, System.Math.Min(pos, chunk.Length));
+					int lidos = SupportClass.ReadInput(input, chunk, 0, System.Math.Min(pos, chunk.Length));
 					if (lidos < 0)
 					{
 						throw new System.IO.IOException("No data to read");
@@ -351,7 +351,7 @@ namespace MY_LIB.ddtp
 		* using ENCODE as encoding method.
 		*
 		**/
-		private System.Object loadValue(System.IO.Stream is_Renamed)
+		private System.Object loadValue(System.IO.Stream input)
 		{
 			// Nested vectors are rebuilt with explicit stacks instead of recursion, so deep
 			// nesting in the input cannot overflow the call stack.
@@ -360,17 +360,17 @@ namespace MY_LIB.ddtp
 			
 			while (true)
 			{
-				int nType = is_Renamed.ReadByte();
+				int nType = input.ReadByte();
 				if (nType < 0)
 				{
 					throw new System.IO.IOException("No data to read");
 				}
 				
-				int nValueSize = readBufferSize(is_Renamed);
+				int nValueSize = readBufferSize(input);
 				// For vectors the size is an element count, not a byte count. It is still checked
 				// against the bytes left, which works because each element takes at least two
 				// bytes.
-				checkRemaining(is_Renamed, nValueSize);
+				checkRemaining(input, nValueSize);
 				System.Object objValue = null;
 				
 				if (nType == VECTOR_SYMBOL)
@@ -389,11 +389,11 @@ namespace MY_LIB.ddtp
 				}
 				else if (nType == STRING_SYMBOL)
 				{
-					objValue = System.Text.Encoding.UTF8.GetString(StreamUtil.getFixedSizeBuffer(is_Renamed, nValueSize), 0, nValueSize);
+					objValue = System.Text.Encoding.UTF8.GetString(StreamUtil.getFixedSizeBuffer(input, nValueSize), 0, nValueSize);
 				}
 				else if (nType == BINARY_SYMBOL)
 				{
-					objValue = StreamUtil.getFixedSizeBuffer(is_Renamed, nValueSize);
+					objValue = StreamUtil.getFixedSizeBuffer(input, nValueSize);
 				}
 				else
 				{
@@ -425,11 +425,11 @@ namespace MY_LIB.ddtp
 		}
 		
 		/* Checks that a size read from the message fits in the data left in the stream */
-		private static void  checkRemaining(System.IO.Stream is_Renamed, int size)
+		private static void  checkRemaining(System.IO.Stream input, int size)
 		{
 			// Negative sizes are also rejected. readBufferSize can produce one from five-byte
 			// encodings that set bit 31.
-			if (size < 0 || size > is_Renamed.Length - is_Renamed.Position)
+			if (size < 0 || size > input.Length - input.Position)
 			{
 				throw new System.IO.IOException("Value out of range");
 			}
@@ -663,7 +663,7 @@ namespace MY_LIB.ddtp
 		* to the buffer size or to terminate, following the rules of 
 		* integer encoding.
 		*/
-		private static int readBufferSize(System.IO.Stream is_Renamed)
+		private static int readBufferSize(System.IO.Stream input)
 		{
 			// Decodes the big-endian, 7-bit variable-length integer written by intToByteArray.
 			// Bytes with the high bit clear continue the number, and the first byte with the high
@@ -671,7 +671,7 @@ namespace MY_LIB.ddtp
 			int result = 0;
 			int sizeCount = 0;
 			
-			int byteRead = is_Renamed.ReadByte();
+			int byteRead = input.ReadByte();
 			
 			while (byteRead >= 0)
 			{
@@ -692,7 +692,7 @@ namespace MY_LIB.ddtp
 					break;
 				}
 				
-				byteRead = is_Renamed.ReadByte();
+				byteRead = input.ReadByte();
 			}
 			
 			if (byteRead < 0)

@@ -84,9 +84,9 @@ namespace MY_LIB.utils
 		/// <exception cref="IOException">If an I/O error occurs
 		/// 
 		/// </exception>
-		public static void  unescapeJava(System.IO.StringWriter out_Renamed, System.String str)
+		public static void  unescapeJava(System.IO.StringWriter writer, System.String str)
 		{
-			if (out_Renamed == null)
+			if (writer == null)
 			{
 				throw new System.ArgumentException("The Writer must not be null");
 			}
@@ -110,8 +110,8 @@ namespace MY_LIB.utils
 						// which represents our unicode character
 						try
 						{
-							int value_Renamed = Convert.ToInt32(unicode.ToString(), 16);
-							out_Renamed.Write((char) value_Renamed);
+							int value = Convert.ToInt32(unicode.ToString(), 16);
+							writer.Write((char) value);
 							unicode.Length = 0;
 							inUnicode = false;
 							// hadSlash is already false at this point. Clearing it again has no
@@ -133,35 +133,35 @@ namespace MY_LIB.utils
 					{
 						
 						case '\\': 
-							out_Renamed.Write('\\');
+							writer.Write('\\');
 							break;
 						
 						case '\'': 
-							out_Renamed.Write('\'');
+							writer.Write('\'');
 							break;
 						
 						case '\"': 
-							out_Renamed.Write('"');
+							writer.Write('"');
 							break;
 						
 						case 'r': 
-							out_Renamed.Write('\r');
+							writer.Write('\r');
 							break;
 						
 						case 'f': 
-							out_Renamed.Write('\f');
+							writer.Write('\f');
 							break;
 						
 						case 't': 
-							out_Renamed.Write('\t');
+							writer.Write('\t');
 							break;
 						
 						case 'n': 
-							out_Renamed.Write('\n');
+							writer.Write('\n');
 							break;
 						
 						case 'b': 
-							out_Renamed.Write('\b');
+							writer.Write('\b');
 							break;
 						
 						case 'u': 
@@ -174,7 +174,7 @@ namespace MY_LIB.utils
 						// An unknown escape drops the backslash and keeps the character, so "\q"
 						// becomes "q".
 						default: 
-							out_Renamed.Write(ch);
+							writer.Write(ch);
 							break;
 						
 					}
@@ -185,12 +185,12 @@ namespace MY_LIB.utils
 					hadSlash = true;
 					continue;
 				}
-				out_Renamed.Write(ch);
+				writer.Write(ch);
 			}
 			// A lone trailing backslash is written out as is, not dropped.
 			if (hadSlash)
 			{
-				out_Renamed.Write('\\');
+				writer.Write('\\');
 			}
 		}
 		
@@ -204,9 +204,9 @@ namespace MY_LIB.utils
 		/// <exception cref="IOException">If an I/O error occurs
 		/// 
 		/// </exception>
-		public static void  unescapeJava(System.IO.MemoryStream out_Renamed, sbyte[] str)
+		public static void  unescapeJava(System.IO.MemoryStream writer, sbyte[] str)
 		{
-			if (out_Renamed == null)
+			if (writer == null)
 			{
 				throw new System.ArgumentException("The Writer must not be null");
 			}
@@ -230,9 +230,9 @@ namespace MY_LIB.utils
 						// which represents our unicode character
 						try
 						{
-							int value_Renamed = Convert.ToInt32(unicode.ToString(), 16);
+							int value = Convert.ToInt32(unicode.ToString(), 16);
 							// Only the low 8 bits of the parsed value are written.
-							out_Renamed.WriteByte((byte) value_Renamed);
+							writer.WriteByte((byte) value);
 							unicode.Length = 0;
 							inUnicode = false;
 							hadSlash = false;
@@ -253,35 +253,35 @@ namespace MY_LIB.utils
 					{
 						
 						case (sbyte) ('\\'): 
-							out_Renamed.WriteByte((byte) '\\');
+							writer.WriteByte((byte) '\\');
 							break;
 						
 						case (sbyte) ('\''): 
-							out_Renamed.WriteByte((byte) '\'');
+							writer.WriteByte((byte) '\'');
 							break;
 						
 						case (sbyte) ('\"'): 
-							out_Renamed.WriteByte((byte) '"');
+							writer.WriteByte((byte) '"');
 							break;
 						
 						case (sbyte) ('r'): 
-							out_Renamed.WriteByte((byte) '\r');
+							writer.WriteByte((byte) '\r');
 							break;
 						
 						case (sbyte) ('f'): 
-							out_Renamed.WriteByte((byte) '\f');
+							writer.WriteByte((byte) '\f');
 							break;
 						
 						case (sbyte) ('t'): 
-							out_Renamed.WriteByte((byte) '\t');
+							writer.WriteByte((byte) '\t');
 							break;
 						
 						case (sbyte) ('n'): 
-							out_Renamed.WriteByte((byte) '\n');
+							writer.WriteByte((byte) '\n');
 							break;
 						
 						case (sbyte) ('b'): 
-							out_Renamed.WriteByte((byte) '\b');
+							writer.WriteByte((byte) '\b');
 							break;
 						
 						case (sbyte) ('u'): 
@@ -292,7 +292,7 @@ namespace MY_LIB.utils
 							}
 						
 						default: 
-							out_Renamed.WriteByte((byte) ch);
+							writer.WriteByte((byte) ch);
 							break;
 						
 					}
@@ -303,11 +303,11 @@ namespace MY_LIB.utils
 					hadSlash = true;
 					continue;
 				}
-				out_Renamed.WriteByte((byte) ch);
+				writer.WriteByte((byte) ch);
 			}
 			if (hadSlash)
 			{
-				out_Renamed.WriteByte((byte) '\\');
+				writer.WriteByte((byte) '\\');
 			}
 		}
 		
@@ -352,9 +352,9 @@ namespace MY_LIB.utils
 		/// <exception cref="IOException">If an I/O error occurs
 		/// 
 		/// </exception>
-		public static void  escapeJava(System.IO.StringWriter out_Renamed, System.String str)
+		public static void  escapeJava(System.IO.StringWriter writer, System.String str)
 		{
-			escapeJavaStyleString(out_Renamed, str, false);
+			escapeJavaStyleString(writer, str, false);
 		}
 		
 		/// <summary> Worker method for the escapeJava methods</summary>
@@ -398,9 +398,9 @@ namespace MY_LIB.utils
 		}
 		
 		/// <summary> Worker method for the escapeJava methods</summary>
-		private static void  escapeJavaStyleString(System.IO.StringWriter out_Renamed, System.String str, bool escapeSingleQuote)
+		private static void  escapeJavaStyleString(System.IO.StringWriter writer, System.String str, bool escapeSingleQuote)
 		{
-			if (out_Renamed == null)
+			if (writer == null)
 			{
 				throw new System.ArgumentException("The Writer must not be null");
 			}
@@ -417,15 +417,15 @@ namespace MY_LIB.utils
 				// handle unicode
 				if (ch > 0xfff)
 				{
-					out_Renamed.Write("\\u" + hex(ch));
+					writer.Write("\\u" + hex(ch));
 				}
 				else if (ch > 0xff)
 				{
-					out_Renamed.Write("\\u0" + hex(ch));
+					writer.Write("\\u0" + hex(ch));
 				}
 				else if (ch > 0x7f)
 				{
-					out_Renamed.Write("\\u00" + hex(ch));
+					writer.Write("\\u00" + hex(ch));
 				}
 				else if (ch < 32)
 				{
@@ -433,38 +433,38 @@ namespace MY_LIB.utils
 					{
 						
 						case '\b': 
-							out_Renamed.Write('\\');
-							out_Renamed.Write('b');
+							writer.Write('\\');
+							writer.Write('b');
 							break;
 						
 						case '\n': 
-							out_Renamed.Write('\\');
-							out_Renamed.Write('n');
+							writer.Write('\\');
+							writer.Write('n');
 							break;
 						
 						case '\t': 
-							out_Renamed.Write('\\');
-							out_Renamed.Write('t');
+							writer.Write('\\');
+							writer.Write('t');
 							break;
 						
 						case '\f': 
-							out_Renamed.Write('\\');
-							out_Renamed.Write('f');
+							writer.Write('\\');
+							writer.Write('f');
 							break;
 						
 						case '\r': 
-							out_Renamed.Write('\\');
-							out_Renamed.Write('r');
+							writer.Write('\\');
+							writer.Write('r');
 							break;
 						
 						default: 
 							if (ch > 0xf)
 							{
-								out_Renamed.Write("\\u00" + hex(ch));
+								writer.Write("\\u00" + hex(ch));
 							}
 							else
 							{
-								out_Renamed.Write("\\u000" + hex(ch));
+								writer.Write("\\u000" + hex(ch));
 							}
 							break;
 						
@@ -479,22 +479,22 @@ namespace MY_LIB.utils
 						// overloads always pass false.
 						case '\'': 
 							if (escapeSingleQuote)
-								out_Renamed.Write('\\');
-							out_Renamed.Write('\'');
+								writer.Write('\\');
+							writer.Write('\'');
 							break;
 						
 						case '\"': 
-							out_Renamed.Write('\\');
-							out_Renamed.Write('\"');
+							writer.Write('\\');
+							writer.Write('\"');
 							break;
 						
 						case '\\': 
-							out_Renamed.Write('\\');
-							out_Renamed.Write('\\');
+							writer.Write('\\');
+							writer.Write('\\');
 							break;
 						
 						default: 
-							out_Renamed.Write(ch);
+							writer.Write(ch);
 							break;
 						
 					}
@@ -503,9 +503,9 @@ namespace MY_LIB.utils
 		}
 		
 		/// <summary> Worker method for the escapeJava methods</summary>
-		private static void  escapeJavaStyleString(System.IO.MemoryStream out_Renamed, sbyte[] str, bool escapeSingleQuote)
+		private static void  escapeJavaStyleString(System.IO.MemoryStream writer, sbyte[] str, bool escapeSingleQuote)
 		{
-			if (out_Renamed == null)
+			if (writer == null)
 				throw new System.ArgumentException("The Writer must not be null");
 			if (str == null)
 				return ;
@@ -521,28 +521,28 @@ namespace MY_LIB.utils
 					{
 						
 						case (sbyte) ('\b'): 
-							out_Renamed.WriteByte(0x5c);
-							out_Renamed.WriteByte((byte) 'b');
+							writer.WriteByte(0x5c);
+							writer.WriteByte((byte) 'b');
 							break;
 						
 						case (sbyte) ('\n'): 
-							out_Renamed.WriteByte((byte) '\\');
-							out_Renamed.WriteByte((byte) 'n');
+							writer.WriteByte((byte) '\\');
+							writer.WriteByte((byte) 'n');
 							break;
 						
 						case (sbyte) ('\t'): 
-							out_Renamed.WriteByte((byte) '\\');
-							out_Renamed.WriteByte((byte) 't');
+							writer.WriteByte((byte) '\\');
+							writer.WriteByte((byte) 't');
 							break;
 						
 						case (sbyte) ('\f'): 
-							out_Renamed.WriteByte((byte) '\\');
-							out_Renamed.WriteByte((byte) 'f');
+							writer.WriteByte((byte) '\\');
+							writer.WriteByte((byte) 'f');
 							break;
 						
 						case (sbyte) ('\r'): 
-							out_Renamed.WriteByte((byte) '\\');
-							out_Renamed.WriteByte((byte) 'r');
+							writer.WriteByte((byte) '\\');
+							writer.WriteByte((byte) 'r');
 							break;
 						
 						default: 
@@ -551,12 +551,12 @@ namespace MY_LIB.utils
 								// A negative byte (above 0x7F) also takes two hex digits, as hex(sbyte)
 								// formats the byte as unsigned. For example, -1 gives "FF".
 								sbyte[] buffer = SupportClass.ToSByteArray(SupportClass.ToByteArray("\\u00" + hex(ch)));
-								out_Renamed.Write(SupportClass.ToByteArray(buffer), 0, buffer.Length);
+								writer.Write(SupportClass.ToByteArray(buffer), 0, buffer.Length);
 							}
 							else
 							{
 								sbyte[] buffer = SupportClass.ToSByteArray(SupportClass.ToByteArray("\\u000" + hex(ch)));
-								out_Renamed.Write(SupportClass.ToByteArray(buffer), 0, buffer.Length);
+								writer.Write(SupportClass.ToByteArray(buffer), 0, buffer.Length);
 							}
 							break;
 						
@@ -569,22 +569,22 @@ namespace MY_LIB.utils
 						
 						case (sbyte) ('\''): 
 							if (escapeSingleQuote)
-								out_Renamed.WriteByte((byte) '\\');
-							out_Renamed.WriteByte((byte) '\'');
+								writer.WriteByte((byte) '\\');
+							writer.WriteByte((byte) '\'');
 							break;
 						
 						case (sbyte) ('\"'): 
-							out_Renamed.WriteByte((byte) '\\');
-							out_Renamed.WriteByte((byte) '\"');
+							writer.WriteByte((byte) '\\');
+							writer.WriteByte((byte) '\"');
 							break;
 						
 						case (sbyte) ('\\'): 
-							out_Renamed.WriteByte((byte) '\\');
-							out_Renamed.WriteByte((byte) '\\');
+							writer.WriteByte((byte) '\\');
+							writer.WriteByte((byte) '\\');
 							break;
 						
 						default: 
-							out_Renamed.WriteByte((byte) ch);
+							writer.WriteByte((byte) ch);
 							break;
 						
 					}
