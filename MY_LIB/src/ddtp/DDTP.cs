@@ -275,7 +275,7 @@ namespace MY_LIB.ddtp
 		public virtual void  load(System.IO.Stream input)
 		{
 			int nRecords;
-			sbyte[] compBuffer;
+			byte[] rgBuffer;
 			// Locking the stream keeps another thread that locks the same stream from interleaving
 			// reads while the header and data buffer are being taken off it.
 			lock (input)
@@ -310,10 +310,8 @@ namespace MY_LIB.ddtp
 					received.Write(SupportClass.ToByteArray(chunk), 0, lidos);
 					pos -= lidos;
 				}
-				compBuffer = SupportClass.ToSByteArray(received.ToArray());
+				rgBuffer = received.ToArray();
 			}
-			
-			byte[] rgBuffer = SupportClass.ToByteArray(compBuffer);
 			
 			// Records are parsed from an in-memory copy, so checkRemaining can compare sizes
 			// against Length and Position. Network streams usually cannot report those.
@@ -336,7 +334,7 @@ namespace MY_LIB.ddtp
 				// size fails with an IOException instead of a huge allocation.
 				checkRemaining(myIs, nKeySize);
 				rgBuffer = StreamUtil.getFixedSizeBuffer(myIs, nKeySize);
-				System.String theKey = System.Text.Encoding.UTF8.GetString(SupportClass.ToByteArray(SupportClass.ToSByteArray(rgBuffer)), 0, nKeySize);
+				System.String theKey = System.Text.Encoding.UTF8.GetString(rgBuffer, 0, nKeySize);
 				// A repeated key in the data overwrites the earlier value instead of throwing.
 				Data[theKey] = loadValue(myIs);
 				
@@ -453,9 +451,6 @@ namespace MY_LIB.ddtp
 			// Records are serialized to memory first, because the data-buffer size must be written
 			// before the records themselves.
 			System.IO.MemoryStream theKeys = new System.IO.MemoryStream();
-			System.IO.Stream temp = null;
-			
-			temp = theKeys;
 			
 			// Create an array to iterate keys
 			System.Object[] keys = new System.Object[getData().Keys.Count];
@@ -468,17 +463,15 @@ namespace MY_LIB.ddtp
 			for (int i = 0; i < nRecords; i++)
 			{
 				// Key size followed by Key		    	
-				sbyte[] rgBuffer = SupportClass.ToSByteArray(System.Text.Encoding.GetEncoding(ENCODE).GetBytes(keys[i].ToString()));
+				byte[] rgBuffer = System.Text.Encoding.GetEncoding(ENCODE).GetBytes(keys[i].ToString());
 				
 				sbyte[] keySize = intToByteArray(rgBuffer.Length);
-				temp.Write(SupportClass.ToByteArray(keySize), 0, keySize.Length);
-				sbyte[] keyBuffer = rgBuffer;
-				temp.Write(SupportClass.ToByteArray(keyBuffer), 0, keyBuffer.Length);
+				theKeys.Write(SupportClass.ToByteArray(keySize), 0, keySize.Length);
+				theKeys.Write(rgBuffer, 0, rgBuffer.Length);
 				
 				// Type of data followed by the value size followed by the data
 				// The type of data matters for putting the data back into the original object
-				System.Object aux = Data[keys[i]];
-				storeValue(temp, aux);
+				storeValue(theKeys, Data[keys[i]]);
 			}
 			
 			// The header and data are written under a lock on the output stream, so writers that
@@ -486,8 +479,8 @@ namespace MY_LIB.ddtp
 			lock (os)
 			{
 				// write symbol
-				sbyte[] convBuffer = SupportClass.ToSByteArray(SupportClass.ToByteArray(SIGN_SYMBOL));
-				os.Write(SupportClass.ToByteArray(convBuffer), 0, convBuffer.Length);
+				byte[] convBuffer = SupportClass.ToByteArray(SIGN_SYMBOL);
+				os.Write(convBuffer, 0, convBuffer.Length);
 				
 				// write buffer type
 				if (bCompress)
@@ -510,12 +503,10 @@ namespace MY_LIB.ddtp
 				os.Write(SupportClass.ToByteArray(dataBufferSize), 0, dataBufferSize.Length);
 				
 				// write data buffer
-				sbyte[] dataBuffer = SupportClass.ToSByteArray(theKeys.ToArray());
-				os.Write(SupportClass.ToByteArray(dataBuffer), 0, dataBuffer.Length);
+				byte[] dataBuffer = theKeys.ToArray();
+				os.Write(dataBuffer, 0, dataBuffer.Length);
 			}
 			
-			// temp and theKeys are the same stream, so the second Close has no effect.
-			temp.Close();
 			theKeys.Close();
 		}
 		
@@ -596,8 +587,7 @@ namespace MY_LIB.ddtp
 					sbyte[] intBuffer = intToByteArray(rgBuffer.Length);
 					os.Write(SupportClass.ToByteArray(intBuffer), 0, intBuffer.Length);
 					
-					sbyte[] valueBuffer = rgBuffer;
-					os.Write(SupportClass.ToByteArray(valueBuffer), 0, valueBuffer.Length);
+					os.Write(SupportClass.ToByteArray(rgBuffer), 0, rgBuffer.Length);
 				}
 			}
 			else if (objValue is byte[])
@@ -609,13 +599,12 @@ namespace MY_LIB.ddtp
 				}
 				else
 				{
-					sbyte[] rgBuffer = SupportClass.ToSByteArray((byte[]) objValue);
+					byte[] rgBuffer = (byte[]) objValue;
 					
 					sbyte[] intBuffer = intToByteArray(rgBuffer.Length);
 					os.Write(SupportClass.ToByteArray(intBuffer), 0, intBuffer.Length);
 					
-					sbyte[] valueBuffer = rgBuffer;
-					os.Write(SupportClass.ToByteArray(valueBuffer), 0, valueBuffer.Length);
+					os.Write(rgBuffer, 0, rgBuffer.Length);
 				}
 			}
 			else if (objValue is System.Array)
@@ -632,8 +621,7 @@ namespace MY_LIB.ddtp
 					sbyte[] intBuffer = intToByteArray(rgBuffer.Length);
 					os.Write(SupportClass.ToByteArray(intBuffer), 0, intBuffer.Length);
 					
-					sbyte[] valueBuffer = rgBuffer;
-					os.Write(SupportClass.ToByteArray(valueBuffer), 0, valueBuffer.Length);
+					os.Write(SupportClass.ToByteArray(rgBuffer), 0, rgBuffer.Length);
 				}
 			}
 			else
@@ -647,13 +635,12 @@ namespace MY_LIB.ddtp
 				}
 				else
 				{
-					sbyte[] rgBuffer = SupportClass.ToSByteArray(System.Text.Encoding.GetEncoding(ENCODE).GetBytes(objValue.ToString()));
+					byte[] rgBuffer = System.Text.Encoding.GetEncoding(ENCODE).GetBytes(objValue.ToString());
 					
 					sbyte[] intBuffer = intToByteArray(rgBuffer.Length);
 					os.Write(SupportClass.ToByteArray(intBuffer), 0, intBuffer.Length);
 					
-					sbyte[] valueBuffer = rgBuffer;
-					os.Write(SupportClass.ToByteArray(valueBuffer), 0, valueBuffer.Length);
+					os.Write(rgBuffer, 0, rgBuffer.Length);
 				}
 			}
 		}

@@ -61,7 +61,7 @@ namespace MY_LIB.ddtp
                     res = new DDTP();
                     if (e is AppException)
                     {
-                        res.setException((AppException) e);
+                        res.setException(e);
                     }
                     else
                     {

@@ -550,13 +550,13 @@ namespace MY_LIB.utils
 							{
 								// A negative byte (above 0x7F) also takes two hex digits, as hex(sbyte)
 								// formats the byte as unsigned. For example, -1 gives "FF".
-								sbyte[] buffer = SupportClass.ToSByteArray(SupportClass.ToByteArray("\\u00" + hex(ch)));
-								writer.Write(SupportClass.ToByteArray(buffer), 0, buffer.Length);
+								byte[] buffer = SupportClass.ToByteArray("\\u00" + hex(ch));
+								writer.Write(buffer, 0, buffer.Length);
 							}
 							else
 							{
-								sbyte[] buffer = SupportClass.ToSByteArray(SupportClass.ToByteArray("\\u000" + hex(ch)));
-								writer.Write(SupportClass.ToByteArray(buffer), 0, buffer.Length);
+								byte[] buffer = SupportClass.ToByteArray("\\u000" + hex(ch));
+								writer.Write(buffer, 0, buffer.Length);
 							}
 							break;
 						
