@@ -198,25 +198,23 @@ namespace SOLVAZO.WAVVOICE
 			{
 				fos = new FileStream(outfile, System.IO.FileMode.Create, System.IO.FileAccess.Write);
 				BinaryWriter bw = new System.IO.BinaryWriter(fos);
-				int fileLength = data.Length + 36; // RIFF size: the file less its first 8 bytes
+				int riffSize = data.Length + 36; // the file less its first 8 bytes
 				short channels = 1;
 				int sampleRate = 11025;
-				int byteRate = data.Length;
-				// Used as bits per sample: block align works out to 8*1/8 = 1 byte and byte rate
-				// to 11025*1 = 11025.
-				short blockAlign = 8;
+				int dataSize = data.Length;
+				short bitsPerSample = 8;
 				bw.Write(new char[]{'R', 'I', 'F', 'F'});
-				bw.Write(fileLength);
+				bw.Write(riffSize);
 				bw.Write(new char[]{'W', 'A', 'V', 'E', 'f', 'm', 't', ' '});
 				bw.Write(16); // subchunk 1 size
 				bw.Write((short) (1)); // audio format (1 = PCM)
 				bw.Write(channels); // number of channels
 				bw.Write(sampleRate); // sample rate
-				bw.Write(sampleRate*(blockAlign*channels/8)); // byte rate
-				bw.Write((short) (blockAlign*channels/8)); // block align
-				bw.Write(blockAlign); // bits per sample
+				bw.Write(sampleRate*(bitsPerSample*channels/8)); // byte rate
+				bw.Write((short) (bitsPerSample*channels/8)); // block align
+				bw.Write(bitsPerSample); // bits per sample
 				bw.Write(new char[]{'d', 'a', 't', 'a'});
-				bw.Write(byteRate);
+				bw.Write(dataSize);
 				bw.Write(data);
 				return true;
 			}

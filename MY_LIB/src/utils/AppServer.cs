@@ -14,27 +14,27 @@ namespace MY_LIB.utils
 			System.Collections.ArrayList vt = new System.Collections.ArrayList();
 			if (nd != null && nd.getChildList() != null)
 			{
-				System.Collections.ArrayList vtT = nd.getChildList();
-				for (int i = 0; i < vtT.Count; i++)
+				System.Collections.ArrayList vtChild = nd.getChildList();
+				for (int i = 0; i < vtChild.Count; i++)
 				{
-					DictionaryNode node = (DictionaryNode) vtT[i];
+					DictionaryNode node = (DictionaryNode) vtChild[i];
 					System.String sname = StringUtil.nvl(node.mstrName, "");
-					System.Collections.ArrayList vtGData = new System.Collections.ArrayList();
+					System.Collections.ArrayList vtPair = new System.Collections.ArrayList();
 					// Top-level children use their own name. Deeper nodes get dot-joined paths, so
 					// a child "b" under "a" is listed as "a.b", right after "a" (depth first). A
 					// null str throws here.
 					if (str.Equals(""))
 					{
-						vtGData.Add(sname);
-						vtGData.Add(StringUtil.nvl(node.mstrValue, ""));
-						vt.Add(vtGData);
+						vtPair.Add(sname);
+						vtPair.Add(StringUtil.nvl(node.mstrValue, ""));
+						vt.Add(vtPair);
 						vt.AddRange(getParamList(node, sname));
 					}
 					else
 					{
-						vtGData.Add(str + '.' + sname);
-						vtGData.Add(StringUtil.nvl(node.mstrValue, ""));
-						vt.Add(vtGData);
+						vtPair.Add(str + '.' + sname);
+						vtPair.Add(StringUtil.nvl(node.mstrValue, ""));
+						vt.Add(vtPair);
 						vt.AddRange(getParamList(node, str + '.' + sname));
 					}
 				}

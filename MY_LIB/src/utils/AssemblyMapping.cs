@@ -52,8 +52,8 @@ namespace MY_LIB.utils
         {
             try
             {
-                Assembly m_Assembly = Assembly.LoadWithPartialName( assemblyName );
-                return m_Assembly.GetType( className , true );
+                Assembly assembly = Assembly.LoadWithPartialName( assemblyName );
+                return assembly.GetType( className , true );
             }
             catch( Exception e )
             {                
