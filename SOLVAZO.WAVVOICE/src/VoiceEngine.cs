@@ -86,8 +86,7 @@ namespace SOLVAZO.WAVVOICE
 						{
 							specr = new FileStream(specPath, FileMode.Open, FileAccess.Read);
 							System.IO.StreamReader specFi = new System.IO.StreamReader(specr, System.Text.Encoding.UTF8);
-							System.String s 
-								= null;
+							System.String s = null;
 							while ((s = specFi.ReadLine()) != null)
 							{
 								char[] sep = new char[]{'|'};
@@ -390,7 +389,7 @@ namespace SOLVAZO.WAVVOICE
 				return word;
 			}
 		
-			return word.Substring(0, (word.Length - 1) - (0));
+			return word.Substring(0, word.Length - 1);
 		}
 		/// <summary>
 		/// Handles a leading number followed by a digit-free suffix. For "5kg", tmp is "5" and ns
@@ -644,7 +643,7 @@ namespace SOLVAZO.WAVVOICE
 				int d = - 1;
 				try
 				{
-					System.String x = phoneNo.Substring(i, (i + 1) - (i));
+					System.String x = phoneNo.Substring(i, 1);
 					d = System.Convert.ToInt32(x);
 					tmp = tmp + digs[d] + " ";
 				}
