@@ -521,7 +521,7 @@ namespace MY_LIB.utils
 					{
 						
 						case (sbyte) ('\b'): 
-							writer.WriteByte(0x5c);
+							writer.WriteByte((byte) '\\');
 							writer.WriteByte((byte) 'b');
 							break;
 						
