@@ -44,13 +44,13 @@ namespace MY_LIB.ddtp
 			}
 			
 		}
-		/// <summary> Retorna o Request ID para a transaณuo
+		/// <summary> Retorna o Request ID para a transacao
 		/// 
 		/// </summary>
 		/// <returns> the request ID
 		/// 
 		/// </returns>
-		/// <summary> Define o Request ID para a transaณuo
+		/// <summary> Define o Request ID para a transacao
 		/// 
 		/// </summary>
 		/// <param name="value">new value ofrequest ID
