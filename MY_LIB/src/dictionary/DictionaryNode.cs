@@ -115,7 +115,7 @@ namespace MY_LIB.dictionary
             else
             {
                 String strName1 = strPath.Substring(0, iName).Trim(),
-                        strPath1 = strPath.Substring(iName + 1, strPath.Length - (iName + 1)).Trim();
+                        strPath1 = strPath.Substring(iName + 1).Trim();
                 // This only looks up, so with bCreateIfNotExist a miss falls through to the create
                 // below.
                 nd = getChild(strName1);
@@ -186,7 +186,7 @@ namespace MY_LIB.dictionary
             else
             {
                 String strName1 = strPath.Substring(0, iName).Trim(),
-                        strPath1 = strPath.Substring(iName + 1, strPath.Length - (iName + 1)).Trim();
+                        strPath1 = strPath.Substring(iName + 1).Trim();
                 nd = getChildLike(strName1);
                 if (nd != null && strPath1.Length > 0)
                 {
